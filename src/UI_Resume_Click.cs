@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class UI_Resume_Click : MonoBehaviour {
+
+	private PlayerControls player;
+	
+	// Use this for initialization
+	void Start () {
+		// Looked up once in Start rather than on each enable.
+		player = GameObject.FindWithTag("Player").GetComponent<PlayerControls>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void OnClick()
+	{
+		Debug.Log("ResumeOnClick!");
+		player.gotoResumeGame(false);
+	}
+}
