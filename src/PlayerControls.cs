@@ -218,6 +218,7 @@ public class PlayerControls : MonoBehaviour {
 
 	public bool Android_isAmazon=false;
 	public bool Android_isLeTang=false;
+	public bool Android_isQuataNex=false;
 
 
 	//==================================================================================================================
@@ -730,7 +731,7 @@ public class PlayerControls : MonoBehaviour {
 		citie_daoju_timer			=		-1;
 		isPause						= true;
 		ishaveuserebirth			= false;
-		pause_g						=		Physics.gravity;
+		pause_g						=		new Vector3(0,-9.81f,0);
 		pause_v						=		Vector3.zero;
 		isNeedFly					= false;
 		UI_GAME_321_starttimer		=		0;
@@ -772,6 +773,7 @@ public class PlayerControls : MonoBehaviour {
 	public void gotoNewGame(bool isback){
 		if(!isback){
 			NGUITools.SetActive(manmenusence,true);
+			manmenusence.GetComponent<Platform321>().enabled=true;
 			manmenusence.transform.position=Vector3.zero;
 			clearPlatforms();
 			resetGame();

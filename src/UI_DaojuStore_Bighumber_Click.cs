@@ -39,8 +39,7 @@ public class UI_DaojuStore_Bighumber_Click : MonoBehaviour {
 			levels[i].enabled = i > player.Daoju_level_bighamber - 1 ? false : true;
 		}
 		
-		// Indexed by the level even at 5, so the value table needs six entries.
-		title.text = "Increase Big Mac to "+player.Daoju_bighamber_value[player.Daoju_level_bighamber]+" Hamburgers";
+		title.text = "Increase Big Mac to "+player.Daoju_bighamber_value[player.Daoju_level_bighamber < 5 ? player.Daoju_level_bighamber : 4]+" Hamburgers";
 	}
 	
 	void OnClick()

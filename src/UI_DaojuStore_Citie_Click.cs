@@ -39,8 +39,7 @@ public class UI_DaojuStore_Citie_Click : MonoBehaviour {
 			levels[i].enabled = i > player.Daoju_level_citie - 1 ? false : true;
 		}
 		
-		// Indexed by the level even at 5, so the value table needs six entries.
-		title.text = "Absorb Hamburgers for "+player.Daoju_citie_value[player.Daoju_level_citie]+" seconds";
+		title.text = "Absorb Hamburgers for "+player.Daoju_citie_value[player.Daoju_level_citie < 5 ? player.Daoju_level_citie : 4]+" seconds";
 	}
 	
 	void OnClick()

@@ -39,8 +39,7 @@ public class UI_DaojuStore_Speed_Click : MonoBehaviour {
 			levels[i].enabled = i > player.Daoju_level_speed - 1 ? false : true;
 		}
 		
-		// Indexed by the level even at 5, so the value table needs six entries.
-		title.text = "Speed up for "+player.Daoju_speed_value[player.Daoju_level_speed]+" seconds";
+		title.text = "Speed up for "+player.Daoju_speed_value[player.Daoju_level_speed < 5 ? player.Daoju_level_speed : 4]+" seconds";
 	}
 	
 	void OnClick()
