@@ -129,7 +129,7 @@ public class GameScene {
 			select.button0 = button0 = button0 ?? select;
 		}
 		button0.hambers = Enumerable.Range(0, 3).Select(i => Make("hambers" + i, button0.gameObject)).ToArray();
-		button0.hambersprice = Enumerable.Range(0, 3).Select(i => Label("hambersprice" + i, button0.gameObject)).ToArray();
+		button0.hambersprice = Enumerable.Range(0, 3).Select(i => Label("hambersprice" + i, button0.hambers[i])).ToArray();
 		button0.playerlable = Enumerable.Range(0, 3).Select(i => Label("playerlable" + i, button0.gameObject)).ToArray();
 
 		string[] money = { "UI_Money_removead", "UI_Money_1", "UI_Money_20", "UI_Money_100" };
