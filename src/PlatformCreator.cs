@@ -11,6 +11,9 @@ public class PlatformCreator : MonoBehaviour {
 	private Transform addPlatform(float z){
 		Transform copy = Instantiate(platform, new Vector3(0,0,z), Quaternion.identity) as Transform;
 		copy.parent = transform;
+		foreach(Transform ttt in copy.GetComponentsInChildren<Transform>(true))
+			if(ttt.name.Equals("ww"))
+				ttt.gameObject.active = PlayerControls.player.isSpeed();
 		return copy;
 	}
 	void Update(){

@@ -589,6 +589,7 @@ public class PlayerControls : MonoBehaviour {
 		if(isFly)
 		{
 			isFly=false;
+			Physics.gravity=new Vector3(0,-9.81f,0);
 			if(SmokeEffect!=null)
 			{
 				

@@ -70,6 +70,10 @@ public class RunTests {
 		Assert.False(scene.player.isFly);
 		Assert.True(Shown(scene, "SmokeEffect(Clone)"));
 		Assert.Contains(scene.player.acLand, AudioSource.oneShots);
+		Assert.Equal("Jump", scene.Play("jump").player.playeranimation[0].clip);
+		scene.Play("wait 1");
+		Assert.Equal("Move", scene.player.playeranimation[0].clip);
+		Assert.Equal(0, scene.player.JumpState);
 	}
 
 	[Fact]
@@ -88,6 +92,8 @@ public class RunTests {
 			EngineHost.Step();
 			if (!body.enabled)
 				if (scene.player.speed_daoju_timer > 2.5f) blinkedEarly = true; else blinkedLate = true;
+			if (i == 4 * 30)
+				Assert.Contains("speed lines=" + scene.player.platformcreator.transform.Cast<Transform>().Count(), scene.State());
 		}
 		Assert.False(blinkedEarly);
 		Assert.True(blinkedLate);
