@@ -317,7 +317,7 @@ public class PlayerControls : MonoBehaviour {
 		isNeedFly=false;//飞吧飞吧
 
 		transform.position=new Vector3(transform.position.x,0,transform.position.z);
-		Component _comp = (Component)Instantiate(kongzhonghanbao[UnityEngine.Random.Range(0, kongzhonghanbao.Length-1)],
+		Component _comp = (Component)Instantiate(kongzhonghanbao[UnityEngine.Random.Range(0, kongzhonghanbao.Length)],
 		                                      new Vector3(0,0,100), Quaternion.identity);
 		Transform teat = (Transform)_comp.GetComponent("Transform");
 		Quaternion _tempro= Quaternion.identity;
@@ -690,7 +690,7 @@ public class PlayerControls : MonoBehaviour {
 					NGUITools.SetActive(ui_game_helpani.gameObject,true);
 					isshowhelp=false;
 				}
-				if(isPause=true){
+				if(isPause){
 					isPause=false;
 					Physics.gravity=pause_g;
 					rigidbody.velocity=pause_v;
@@ -732,7 +732,8 @@ public class PlayerControls : MonoBehaviour {
 		citie_daoju_timer			=		-1;
 		isPause						= true;
 		ishaveuserebirth			= false;
-		pause_g						=		new Vector3(0,-9.81f,0);
+		Physics.gravity				=		new Vector3(0,-9.81f,0);
+		pause_g						=		Physics.gravity;
 		pause_v						=		Vector3.zero;
 		isNeedFly					= false;
 		UI_GAME_321_starttimer		=		0;
