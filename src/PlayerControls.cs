@@ -958,21 +958,20 @@ public class PlayerControls : MonoBehaviour {
 		checkMoneyUI();
 	}
 	public void gotoBack(){
-		int _temp = (int)UI_stack.Pop();
-		switch(_temp){
-			case 4:
+		switch((int)UI_stack.Pop()){
+			case UI_STATE_STORE_HAMBER:
 				gotoStoreHamber(true);
 				break;
-			case 0:
+			case UI_STATE_MAINMENU:
 				gotoMainMenu(true);
 				break;
-			case 3:
+			case UI_STATE_PAUSE:
 				gotoPause(true);
 				break;
-			case 6:
+			case UI_STATE_SCORE_END:
 				gotoScoreEnd(true);
 				break;
-			case 5:
+			case UI_STATE_STORE_MONEY:
 				gotoStoreMoney(true);
 				break;
 		}
