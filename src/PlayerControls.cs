@@ -240,7 +240,7 @@ public class PlayerControls : MonoBehaviour {
 		Daoju_savedate_load();
 
 		//request product
-		string _productidsss = @""+Money_ProductsID[0];
+		string _productidsss = Money_ProductsID[0];
 		for(int i=1;i<Money_ProductsID.Length;i++)
 			_productidsss+=","+Money_ProductsID[i];
 		StoreKitBinding.requestProductData (_productidsss);
@@ -255,8 +255,7 @@ public class PlayerControls : MonoBehaviour {
 		foreach (int hour in hourNotice) {
 			DateTime theTime = getNextXDayTime(hour);
 			LocalNotification localNotification = new LocalNotification();
-			string otherlanguage = "Come run across Hongkong street!";			
-			localNotification.alertBody = otherlanguage;
+			localNotification.alertBody = "Come run across Hongkong street!";
 			localNotification.fireDate = theTime;
 			NotificationServices.ScheduleLocalNotification(localNotification);
 		}
@@ -317,13 +316,10 @@ public class PlayerControls : MonoBehaviour {
 		isNeedFly=false;//飞吧飞吧
 
 		transform.position=new Vector3(transform.position.x,0,transform.position.z);
-		Component _comp = (Component)Instantiate(kongzhonghanbao[UnityEngine.Random.Range(0, kongzhonghanbao.Length)],
+		Transform _kongzhonghanbaoCopy = (Transform)Instantiate(kongzhonghanbao[UnityEngine.Random.Range(0, kongzhonghanbao.Length)],
 		                                      new Vector3(0,0,100), Quaternion.identity);
-		Transform teat = (Transform)_comp.GetComponent("Transform");
-		Quaternion _tempro= Quaternion.identity;
-		_tempro.eulerAngles=new Vector3(0,0,0);
-		teat.transform.localRotation=_tempro;
-		Transform[] _temptss = teat.GetComponentsInChildren<Transform>();
+		_kongzhonghanbaoCopy.localRotation=Quaternion.identity;
+		Transform[] _temptss = _kongzhonghanbaoCopy.GetComponentsInChildren<Transform>();
 		foreach(Transform _chi in _temptss)
 		{
 			float _tempx = _chi.localPosition.x;
@@ -656,7 +652,7 @@ public class PlayerControls : MonoBehaviour {
 			Money_isBuyProcessing = false;
 		}
 		//===============游戏中控制============================
-		TotalHambers=(int)TotalHambersOld+(int)GameHambers;
+		TotalHambers=TotalHambersOld+GameHambers;
 		UI_Game_llbScore.text="[FFC400]"+Mathf.Round(GameDistance)+"m";
 		UI_Game_llbHamber.text="[FFC400]"+GameHambers;
 		//===============暂停函数===============================
@@ -1044,7 +1040,7 @@ public class PlayerControls : MonoBehaviour {
 		PlayerPrefs.SetInt("Daoju_startspeed1",Daoju_startspeed1);
 		PlayerPrefs.SetInt("Daoju_startspeed2",Daoju_startspeed2);
 		PlayerPrefs.SetInt("Daoju_playerinfo",Daoju_playerinfo);
-		PlayerPrefs.SetInt("TotalHambers",(int)TotalHambers);
+		PlayerPrefs.SetInt("TotalHambers",TotalHambers);
 		PlayerPrefs.SetInt("isShowAdMob",isShowAdMob?1:0);
 		PlayerPrefs.SetInt("HighestScore_lastdistance",HighestScore_lastdistance);
 		PlayerPrefs.SetInt("HighestScore_lasthamber",HighestScore_lasthamber);

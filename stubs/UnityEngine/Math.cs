@@ -78,7 +78,6 @@ namespace UnityEngine {
 				}
 				return new Vector3(ex, ey, ez);
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Deg(double radians) {

@@ -159,10 +159,6 @@ namespace UnityEngine {
 			return gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(string type) {
-			return gameObject.GetComponent(type);
-		}
-
 		/// <summary>This object's components of type T, then its children's, depth first.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component {
 			List<T> found = new List<T>();
